@@ -88,9 +88,9 @@ public class GameTests
 	[Fact]
 	public void KeyResumesThroughLevelManager ()
 	{
-		Scene(false).OnTriggerEnter();
+		TutorialPopUp tutorial = Scene(false);
+		tutorial.OnTriggerEnter();
 		FieldInfo pressed = typeof(TutorialPopUp).GetField("KeyPressed", BindingFlags.NonPublic | BindingFlags.Instance);
-		TutorialPopUp tutorial = Find<TutorialPopUp>("Tutorial");
 		Input.anyKeyDown = true;
 		Program.Call("Update");
 		Assert.Equal(1, Time.timeScale);
