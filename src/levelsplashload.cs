@@ -6,7 +6,7 @@ using System;
 public class levelsplashload : MonoBehaviour
 {
 	private int timeIncrement;
-	public AsyncOperation @async;	
+	public AsyncOperation async;	
 	private bool isActive = true;
 	
 	public void Start()
@@ -28,6 +28,6 @@ public class levelsplashload : MonoBehaviour
 		System.GC.Collect();// (don't think this is needed) but just to make sure...
 		// The level loads by LevelLoadDoor.currentLevel, while the intro check above uses
 		// LevelToLoadName.
-		@async = Application.LoadLevelAsync(LevelLoadDoor.currentLevel); //load in the level that has been set
+		async = Application.LoadLevelAsync(LevelLoadDoor.currentLevel); //load in the level that has been set
 	}
 }
